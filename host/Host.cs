@@ -2,15 +2,21 @@
 // "demo", the SDK's demo scene), runs the player loop at 60 frames a second and reads typed
 // commands from standard input, one a line, until the input ends or Application.Quit runs.
 using System;
+using System.Diagnostics;
+using System.Threading;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
 public static class Host
 {
+    // Frames keep to the clock when a user plays; tests run them as fast as they can.
+    static bool realTime;
+
     public static void Main(string[] args)
     {
         Console.OutputEncoding = System.Text.Encoding.UTF8;
+        realTime = true;
         Engine.Load(args.Contains("demo") ? (Action)Scene.Demo : Scene.Game);
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
@@ -44,7 +50,12 @@ public static class Host
             case null:
                 break;
             case "wait":
-                for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0 && !Engine.quit; i--) Engine.Frame();
+                Stopwatch clock = Stopwatch.StartNew();
+                for (int i = 1; i <= (int)Math.Round(Number(w[1]) * 60) && !Engine.quit; i++)
+                {
+                    Engine.Frame();
+                    if (realTime) Thread.Sleep(Math.Max(0, (int)(i * 1000 / 60 - clock.ElapsedMilliseconds)));
+                }
                 break;
             case "tap":
                 Engine.Send(Find(w[1]), "OnMouseDown");

@@ -79,8 +79,14 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start", null);
             }
-            foreach (Rigidbody2D r in Behaviours<Rigidbody2D>(true).Where(r => !r.isKinematic))
+            // Kinematic bodies are held still; the others fall and move by their velocity.
+            foreach (Rigidbody2D r in Behaviours<Rigidbody2D>(true))
             {
+                if (r.isKinematic)
+                {
+                    r.velocity = new Vector2();
+                    continue;
+                }
                 r.velocity.y -= 9.81f * r.gravityScale * Time.deltaTime;
                 r.transform.position = r.transform.position + new Vector3(r.velocity.x, r.velocity.y) * Time.deltaTime;
             }

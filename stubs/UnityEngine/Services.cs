@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -64,17 +65,22 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
     }
 
-    // Posts the form at once; a coroutine that yields it resumes once the answer is in.
+    // Posts the form; a coroutine that yields it resumes once the answer is in. Requests go out
+    // one at a time, in the order they are made, as over one connection.
     public class WWW
     {
+        static Task queue = Task.CompletedTask;
         public string text { get; private set; }
         public string error { get; private set; }
         volatile bool done;
         internal bool isDone { get { return done; } }
 
-        public WWW(string url, WWWForm form) { Post(url, form); }
+        public WWW(string url, WWWForm form)
+        {
+            lock (typeof(WWW)) queue = queue.ContinueWith(last => Post(url, form)).Unwrap();
+        }
 
-        async void Post(string url, WWWForm form)
+        async Task Post(string url, WWWForm form)
         {
             try
             {
