@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -21,5 +24,281 @@ public class GameTests
         int growth = PlayerPrefs.GetInt("14632_GrowthValue");
         Assert.InRange(growth, 310, 390);
         Assert.Equal(0, growth % 10);
+    }
+}
+
+public class ChooseTests
+{
+    [Fact]
+    public void G2_G17_BeginFadesToTheChooseScreenWithOpenSlotsAndATip()
+    {
+        string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.1\nshow");
+        Assert.EndsWith("alpha 0.2 collider on", Shown(printed, "Fade"));
+        printed = Run("wait 0.5\nshow");
+        Assert.EndsWith("alpha 0 collider off", Shown(printed, "Fade"));
+        Assert.Contains("sprite ChooseLevel", Shown(printed, "Title"));
+        Assert.Equal(8, Regex.Matches(printed, "button ").Count);
+        Assert.Equal(4, Regex.Matches(printed, "texture .* Head").Count);
+        Assert.Contains("左右箭头控制移动", printed);
+    }
+
+    [Fact]
+    public void G3_AnOpenSlotPutsItsHeadOnThePlayerALockedOneDoesNothing()
+    {
+        string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.6\ngui 340 150\nwait 0.1\ngui 660 250\nwait 0.1\nshow");
+        Assert.Contains("sprite Head2", Shown(printed, "LeftHead"));
+        Launch("wait 1.2\ntap BeginButton\nwait 0.6\ngui 500 250\nwait 0.1", false, "14632_GrowthValue\ti\t600");
+        Assert.Equal("Head7", Find("LeftHead").GetComponent<tk2dSprite>().CurrentSpriteName);
+        Assert.True(Find("LeftKnife").activeSelf);
+    }
+
+    [Fact]
+    public void G4_TheOpponentScreenOpensUnlockedSlotsAndSetsTheDifficulty()
+    {
+        string commands = "wait 1.2\ntap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ngui 500 150\nwait 0.1\ngui 340 150\nwait 0.1\nshow";
+        string printed = Launch(commands, false, "14632_UnlockNum\ti\t2");
+        Assert.Contains("sprite Head2", Shown(printed, "RightHead"));
+        Assert.Equal(2, pref2._instance.chosennum);
+        Assert.Equal(2, Regex.Matches(printed, "texture .* Head").Count);
+    }
+}
+
+public class MatchTests
+{
+    [Fact]
+    public void G5_BeginAgainStartsTheMatch()
+    {
+        string printed = Launch(ToMatch + "show", false, "14632_UnlockNum\ti\t3");
+        Assert.Contains("sprite Num0", Shown(printed, "PlayerScore"));
+        Assert.Contains("sprite Num0", Shown(printed, "ComputerScore"));
+        Assert.Contains("sprite net", Shown(printed, "Title"));
+        foreach (string control in new[] { "LeftArrow", "RightArrow", "UpArrow", "Hit", "Pause" }) Assert.NotNull(Shown(printed, control));
+        Assert.Contains("audio matchbgm", Shown(printed, "MatchSound"));
+        Assert.DoesNotContain("audio", Shown(printed, "SoundButton"));
+        Assert.Equal(1.8f + 0.15f * 3, AutoControl._instance.MoveSpeed, 4);
+    }
+
+    [Fact]
+    public void G6_ArrowsMoveThePlayerUntilAWallOrTheNetAndUpJumps()
+    {
+        Launch(ToMatch + "tap Hit\nwait 0.2\ndown RightArrow\nwait 0.5");
+        Transform man = Find("LeftMan").transform;
+        Assert.Equal(-1.6f, man.position.x, 1);
+        Assert.Equal("RightRunForeward", Find("LeftMan").GetComponent<tk2dSpriteAnimator>().CurrentClip);
+        Run("touch LeftMan Net\nwait 0.5");
+        Assert.Equal(-1.6f, man.position.x, 1);
+        Run("up RightArrow\ndown LeftArrow\nwait 0.5");
+        Assert.Equal(-2.6f, man.position.x, 1);
+        Run("touch LeftMan LeftWall\nwait 0.5\nup LeftArrow\ntap UpArrow\nwait 0.3");
+        Assert.Equal(-2.6f, man.position.x, 1);
+        Assert.True(man.position.y > -2.33f + 0.5f);
+        Assert.False(Find("LeftShadow").activeSelf);
+        Run("wait 0.6");
+        Assert.Equal(-2.33f, man.position.y, 2);
+        Assert.True(Find("LeftShadow").activeSelf);
+    }
+
+    [Fact]
+    public void G7_HitServesThenSwingsHighOrLowByTheShuttlesHeight()
+    {
+        string printed = Launch(ToMatch + "tap Hit\nwait 0.5\nshow");
+        Assert.Contains("audio hit", Shown(printed, "Hit"));
+        Transform shuttle = Find("Shuttle").transform;
+        Assert.True(shuttle.position.x > -2 && shuttle.position.y > -1);
+        Assert.Contains("emitting", Shown(printed, "Shuttle"));
+        Run("tap Hit");
+        Assert.True(RightPlayerControl._instance.getHitting && RightPlayerControl._instance.getUpDownJudge);
+        Run("wait 0.6\nmove Shuttle 0 -2\ntap Hit");
+        Assert.True(RightPlayerControl._instance.getHitting);
+        Assert.False(RightPlayerControl._instance.getUpDownJudge);
+    }
+}
+
+public class ShuttleTests
+{
+    static Vector2 Velocity()
+    {
+        return Find("Shuttle").rigidbody2D.velocity;
+    }
+
+    [Fact]
+    public void G8_TheShuttleBouncesOffWallsNetAndTopAndTheRacketsReturnIt()
+    {
+        Launch(ToMatch + "tap Hit\nwait 0.5");
+        Vector2 before = Velocity();
+        Run("touch Shuttle RightWall");
+        Assert.Equal(before.x * -0.1f, Velocity().x, 3);
+        Vector3 net = Find("Title").transform.position;
+        Run("touch Shuttle Net\nwait 0.1");
+        Assert.Equal(before.x * 0.01f, Velocity().x, 3);
+        Assert.NotEqual(net, Find("Title").transform.position);
+        float up = Velocity().y;
+        Run("touch Shuttle UpWall");
+        Assert.Equal(-up, Velocity().y, 3);
+
+        Run("wait 0.6\nmove Shuttle -2 -1\ntap Hit\ntouch Shuttle LeftRacket");
+        Assert.True(Velocity().x > 0 && Velocity().y > 0);
+    }
+
+    [Fact]
+    public void G8_G10_ALandingScoresOnceForTheSideItDidNotLandOn()
+    {
+        string printed = Launch(ToMatch + "tap Hit\nwait 2.5\ntouch Shuttle Floor\ntouch Shuttle Floor\nwait 0.1\nshow");
+        Assert.Contains("sprite Num1", Shown(printed, "PlayerScore"));
+        Assert.Contains("sprite Num0", Shown(printed, "ComputerScore"));
+        printed = Run("wait 0.5\ntap Hit\nwait 0.3\nmove Shuttle -3 -2.8\ntouch Shuttle Floor\nwait 0.1\nshow");
+        Assert.Contains("sprite Num1", Shown(printed, "ComputerScore"));
+        Run("wait 0.5");
+        Assert.Equal(-1.6f, Find("Shuttle").transform.position.y, 1);
+    }
+
+    [Fact]
+    public void TheShuttleBouncesOnTheFloorWhenItFallsFast()
+    {
+        string printed = Launch(ToMatch + "tap Hit\nwait 3.5\ntouch Shuttle Floor\nwait 0.1\nshow");
+        Assert.Contains("sprite Num0", Shown(printed, "PlayerScore"));
+        Assert.True(Velocity().y > 0);
+    }
+}
+
+public class ComputerTests
+{
+    static readonly string[] Difficulty = { "14632_UnlockNum\ti\t8", "14632_GrowthValue\ti\t0" };
+
+    // To the match against opponent n, then the serve.
+    static void MatchAgainst(int n)
+    {
+        Launch("wait 1.2\ntap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ngui " + (180 + (n - 1) % 4 * 160) + " " + (120 + (n - 1) / 4 * 106) +
+            "\nwait 0.1\ntap BeginButton\nwait 1\ntap Hit\nwait 0.2", false, Difficulty);
+        Assert.Equal(n, pref2._instance.chosennum);
+    }
+
+    // Holds the shuttle at a point for some frames; true when the computer swung (or, with
+    // jump, jumped) on any of them.
+    static bool Swings(float x, float y, int frames, bool jump = false)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Run("move Shuttle " + x + " " + y + "\nwait 0.02");
+            if (jump ? !Find("RightShadow").activeSelf : AutoControl._instance.getHitting) return true;
+        }
+        return false;
+    }
+
+    [Fact]
+    public void G9_TheComputerWalksHomeFollowsTheShuttleAndSwings()
+    {
+        Launch(ToMatch);
+        Assert.InRange(Find("RightMan").transform.position.x, 2.25f, 2.35f);
+        Run("tap Hit\nwait 0.2\nmove Shuttle 3.5 -2\nwait 0.3");
+        Assert.True(Find("RightMan").transform.position.x > 2.35f);
+        Assert.Equal("RightRunBackward", Find("RightMan").GetComponent<tk2dSpriteAnimator>().CurrentClip);
+        Assert.True(Swings(2.6f, -2.2f, 3), "falling smash");
+    }
+
+    [Fact]
+    public void TheComputersSwingsFollowTheDifficulty()
+    {
+        MatchAgainst(1);
+        Assert.False(Swings(2.3f, -0.8f, 5), "no return at difficulty 1");
+        MatchAgainst(2);
+        Assert.True(Swings(2.3f, -0.8f, 5), "return at difficulty 2");
+        MatchAgainst(3);
+        Assert.False(Swings(2.3f, -0.1f, 300, true), "no jump smash at difficulty 3");
+        MatchAgainst(8);
+        Assert.True(Swings(2.3f, -0.1f, 300, true), "jump smash at difficulty 8");
+    }
+
+    // The computer's return: the shuttle turns back toward the player, then a fixed push below
+    // difficulty 6, a random one from it on.
+    static Vector2 Return(int difficulty)
+    {
+        MatchAgainst(difficulty);
+        Run("move Shuttle 2.3 -0.8\nwait 0.02");
+        Vector2 v = Find("Shuttle").rigidbody2D.velocity;
+        Run("touch Shuttle RightRacket");
+        Vector2 w = Find("Shuttle").rigidbody2D.velocity;
+        return new Vector2(w.x + Math.Abs(v.x), w.y - Math.Abs(v.y));
+    }
+
+    [Fact]
+    public void TheComputersRacketReturnsByDifficulty()
+    {
+        Vector2 push = Return(2);
+        Assert.Equal(-170 * 0.02f, push.x, 3);
+        Assert.Equal(100 * 0.02f, push.y, 3);
+        push = Return(8);
+        Assert.InRange(push.x, -150 * 0.02f, -100 * 0.02f);
+        Assert.InRange(push.y, 150 * 0.02f, 250 * 0.02f);
+    }
+}
+
+public class EndTests
+{
+    static string Points(int n, bool player)
+    {
+        string point = player ? "tap Hit\nwait 2.5\ntouch Shuttle Floor\nwait 0.6\n" : "tap Hit\nwait 0.3\nmove Shuttle -3 -2.8\ntouch Shuttle Floor\nwait 0.6\n";
+        return string.Concat(Enumerable.Repeat(point, n));
+    }
+
+    [Fact]
+    public void G10_SevenPointsForThePlayerWinAndUnlockTheNextOpponent()
+    {
+        string printed = Launch(ToMatch + Points(6, true) + "show");
+        Assert.Contains("sprite Num6", Shown(printed, "PlayerScore"));
+        printed = Run(Points(1, true) + "show");
+        Assert.Contains("sprite youwin", Shown(printed, "Score"));
+        Assert.Contains("sprite win1", Shown(printed, "Ball"));
+        Assert.Contains("audio win", Shown(printed, "BeginButton"));
+        Assert.Contains("emitting", Shown(printed, "Firework2"));
+        Assert.Null(Shown(printed, "Pause"));
+        Assert.Contains("14632_UnlockNum\ti\t2", File.ReadAllLines(PlayerPrefs.file));
+    }
+
+    [Fact]
+    public void G10_SevenPointsForTheComputerShowTheResultScreen()
+    {
+        string printed = Launch(ToMatch + Points(7, false) + "wait 0.3\nshow");
+        Assert.Contains("sprite GameOver", Shown(printed, "Title"));
+        Assert.Contains("sprite Lose", Shown(printed, "Ball"));
+        Assert.Contains("本次战绩:0胜1负", printed);
+    }
+
+    [Fact]
+    public void UnlockingStopsAtTheLastOpponent()
+    {
+        Launch("wait 1.2\ntap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ngui 660 220\nwait 0.1\ntap BeginButton\nwait 1\n" + Points(7, true),
+            false, "14632_UnlockNum\ti\t8");
+        Assert.Contains("14632_UnlockNum\ti\t8", File.ReadAllLines(PlayerPrefs.file));
+    }
+
+    [Fact]
+    public void G11_AfterAWinNextRoundPlaysTheNextOpponentAndMoreGameGoesToChoose()
+    {
+        string printed = Launch(ToMatch + "tap NextRound\ntap MoreGame\nwait 0.5\n" + Points(1, true) + "show");
+        Assert.Contains("sprite Num1", Shown(printed, "PlayerScore"));
+        Assert.Contains("sprite Head1", Shown(printed, "RightHead"));
+        printed = Run(Points(6, true) + "tap NextRound\nwait 0.2\nshow");
+        Assert.Contains("sprite Head2", Shown(printed, "RightHead"));
+        Assert.Contains("sprite Num0", Shown(printed, "PlayerScore"));
+        Assert.Contains("sprite Num-", Shown(printed, "Score"));
+        Assert.Equal(2, pref2._instance.chosennum);
+        printed = Run(Points(7, true) + "tap MoreGame\nwait 0.5\nshow");
+        Assert.Contains("sprite ChooseLevel", Shown(printed, "Title"));
+        Assert.Equal(2, BeiginButton._instance.condition);
+    }
+
+    [Fact]
+    public void G12_TheResultScreenSharesItsCountsAndQuits()
+    {
+        string printed = Launch(ToMatch + Points(7, false) + "wait 0.3\nshow\ngui 490 370\nwait 0.02\ngui 620 370\nwait 0.02");
+        Assert.Contains("累计游戏成长值：300", printed);
+        Assert.Contains("解锁新头像还需成长值100", printed);
+        Assert.Contains("Android: currentActivity.openShare(玩转羽毛球，轻松胜0局!", printed);
+        Assert.Contains("Android: currentActivity.openShare(玩转羽毛球，什么仇什么怨！居然让我输了1局!", printed);
+        File.Delete(PlayerPrefs.file);
+        Run("gui 620 300\nwait 0.02");
+        Assert.True(Engine.quit);
+        Assert.True(File.Exists(PlayerPrefs.file));
     }
 }
