@@ -302,3 +302,67 @@ public class EndTests
         Assert.True(File.Exists(PlayerPrefs.file));
     }
 }
+
+public class ControlTests
+{
+    [Fact]
+    public void G13_PauseStopsTimeAndShowsTheOverlayWhoseButtonsResumeLeaveOrQuit()
+    {
+        string printed = Launch(ToMatch + "tap Hit\nwait 0.3\ntap Pause\nshow");
+        Assert.Equal("timeScale 0", printed.Split('\n').First(l => l.StartsWith("timeScale")));
+        Assert.Contains("sprite win1", Shown(printed, "Ball"));
+        Assert.Contains("sprite Back", Shown(printed, "BeginButton"));
+        Assert.Contains("sprite Begin0", Shown(printed, "SoundButton"));
+        Assert.Contains("sprite Exit", Shown(printed, "Feedback"));
+        Assert.Null(Shown(printed, "Share"));
+        Vector3 shuttle = Find("Shuttle").transform.position;
+        Run("wait 1");
+        Assert.Equal(shuttle, Find("Shuttle").transform.position);
+        Run("tap SoundButton\nwait 0.1");
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotEqual(shuttle, Find("Shuttle").transform.position);
+        Run("tap Pause\ntap BeginButton\nwait 0.5");
+        Assert.Equal(2, BeiginButton._instance.condition);
+        Launch(ToMatch + "tap Pause\ntap Feedback");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void G14_TheSoundButtonsSwitchMusicAndEffectsAndSwapBothSprites()
+    {
+        string printed = Launch("wait 1.2\ntap SoundButton\ntap Share\nshow");
+        Assert.EndsWith("sprite SoundOn", Shown(printed, "SoundButton"));
+        Assert.Equal("SoundOn", Find("MatchSound").GetComponent<tk2dSprite>().CurrentSpriteName);
+        Assert.DoesNotContain("audio", Shown(printed, "Share"));
+        printed = Run("tap SoundButton\nshow");
+        Assert.EndsWith("sprite SoundOff audio bgm", Shown(printed, "SoundButton"));
+        Assert.Equal("SoundOff", Find("MatchSound").GetComponent<tk2dSprite>().CurrentSpriteName);
+        printed = Run("tap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ntap BeginButton\nwait 1\ntap MatchSound\ntap Hit\nshow");
+        Assert.EndsWith("sprite SoundOn", Shown(printed, "MatchSound"));
+        Assert.DoesNotContain("audio", Shown(printed, "Hit"));
+    }
+
+    [Fact]
+    public void G15_ShareAndFeedbackReachThePhone()
+    {
+        string printed = Launch("wait 1.2\ntap Share\ntap Feedback");
+        Assert.Contains("Android: currentActivity.openShare(史上最无节操的羽毛球，你值得拥有！快来，让我教你做人！, )", printed);
+        Assert.Contains("Android: currentActivity.ShowFeedback()", printed);
+    }
+
+    [Fact]
+    public void G16_EscapeTwiceWithinOneAndAHalfSecondsQuits()
+    {
+        Launch("wait 2\nkey Escape\nwait 1.6\nkey Escape\nwait 0.1");
+        Assert.False(Engine.quit);
+        Run("key Escape\nwait 1");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void G18_TheRacketKeepsItsPoseInTheHand()
+    {
+        Launch("wait 0.1\nmove LeftRacket 0 0\nwait 0.02");
+        Assert.Equal(new Vector3(-2.3f, -1.8f, -1.6f), Find("LeftRacket").transform.localPosition);
+    }
+}

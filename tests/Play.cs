@@ -18,12 +18,13 @@ public static class Play
         PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "badminton-tests-" + Environment.ProcessId, "PlayerPrefs.txt");
     }
 
-    // A new launch; prefs are the lines of the PlayerPrefs file it starts with ("key\ti\tvalue").
+    // A new launch (the one static that a new process would start anew is reset); prefs are the lines of the PlayerPrefs file it starts with ("key\ti\tvalue").
     public static string Launch(string commands, bool demo = false, params string[] prefs)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(PlayerPrefs.file));
         File.WriteAllLines(PlayerPrefs.file, prefs);
         Engine.Reset();
+        MusicControl.SoundOn = false;
         return Capture(() =>
         {
             Engine.Load(demo ? Scene.Demo : Scene.Game);
