@@ -42,7 +42,7 @@ public static class Play
         foreach (string line in commands.Split('\n')) Host.Run(line);
     }
 
-    static string Capture(Action play)
+    public static string Capture(Action play)
     {
         TextWriter was = Console.Out;
         StringWriter printed = new StringWriter();
