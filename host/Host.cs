@@ -58,14 +58,14 @@ public static class Host
                 }
                 break;
             case "tap":
-                Engine.Send(Find(w[1]), "OnMouseDown");
-                Engine.Send(Find(w[1]), "OnMouseUp");
+                Find(w[1]).SendMessage("OnMouseDown");
+                Find(w[1]).SendMessage("OnMouseUp");
                 break;
             case "down":
-                Engine.Send(Find(w[1]), "OnMouseDown");
+                Find(w[1]).SendMessage("OnMouseDown");
                 break;
             case "up":
-                Engine.Send(Find(w[1]), "OnMouseUp");
+                Find(w[1]).SendMessage("OnMouseUp");
                 break;
             case "key":
                 Engine.Key(Enum.Parse<KeyCode>(w[1]));

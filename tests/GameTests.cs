@@ -269,6 +269,7 @@ public class EndTests
     {
         Launch("wait 1.2\ntap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ngui 660 220\nwait 0.1\ntap BeginButton\nwait 1\n" + Points(7, true),
             false, "14632_UnlockNum\ti\t8");
+        Assert.True(ScoreManager._instance.win1());
         Assert.Contains("14632_UnlockNum\ti\t8", File.ReadAllLines(PlayerPrefs.file));
     }
 

@@ -44,6 +44,8 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList()) Object.Destroy(g);
             routines.Clear();
+            Input.down.Clear();
+            GUI.click = null;
             Time.timeScale = 1;
             Time.clock = 0;
             quit = false;
@@ -110,24 +112,19 @@ namespace UnityEngine
                 if (b.gameObject.active) Call(b, message, value);
         }
 
-        public static void Send(GameObject target, string message, object value = null)
-        {
-            if (target.active && !target.destroyed) target.SendMessage(message, value);
-        }
-
         // A contact of a with b, as the physics engine would report it.
         public static void Contact(GameObject a, GameObject b, bool begin)
         {
             Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
             if (ca.isTrigger || cb.isTrigger)
             {
-                Send(a, begin ? "OnTriggerEnter2D" : "OnTriggerExit2D", cb);
-                Send(b, begin ? "OnTriggerEnter2D" : "OnTriggerExit2D", ca);
+                a.SendMessage(begin ? "OnTriggerEnter2D" : "OnTriggerExit2D", cb);
+                b.SendMessage(begin ? "OnTriggerEnter2D" : "OnTriggerExit2D", ca);
             }
             else if (begin)
             {
-                Send(a, "OnCollisionEnter2D", new Collision2D { gameObject = b });
-                Send(b, "OnCollisionEnter2D", new Collision2D { gameObject = a });
+                a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
+                b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });
             }
         }
 

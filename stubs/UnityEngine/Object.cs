@@ -75,9 +75,11 @@ namespace UnityEngine
             return c;
         }
 
-        // Calls the method on every behaviour of the object, as Unity's SendMessage does.
+        // Calls the method on every behaviour of the object, as Unity's SendMessage does; an
+        // inactive object gets no message.
         public void SendMessage(string methodName, object value = null)
         {
+            if (!active) return;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, value);
         }
     }
