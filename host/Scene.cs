@@ -97,7 +97,6 @@ public static class Scene
         player.ServePoint = servePoint;
         player.StartRotation = new Vector3(0, 180, 0);
         player.EndRotation = new Vector3(0, 180, 120);
-        player.ServeRotation = new Vector3(0, 180, 0);
         player.StartRotation2 = new Vector3(0, 180, 15);
 
         GameObject rightMan = Solid(Make("RightMan", 2.6f, -2.33f, -1, "Right0"), "Untagged", false);
@@ -112,7 +111,6 @@ public static class Scene
         computer.Badminton = shuttle;
         computer.EndRotation = new Vector3(0, 0, 120);
         computer.StartRotation2 = new Vector3(0, 0, 15);
-        computer.turnSpeed = 10;
 
         GameObject leftRacket = Solid(Make("LeftRacket", -2.3f, -1.8f, -1.6f, "Battledore"), "Battledore", true);
         leftRacket.AddComponent<HoldBattledore>().Battledore = Sprite(leftRacket);
