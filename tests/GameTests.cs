@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 using static Play;
+using static UnityEngine.Engine;
 
 public class GameTests
 {

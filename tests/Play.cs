@@ -64,9 +64,4 @@ public static class Play
     {
         return printed.Split('\n').LastOrDefault(l => l.StartsWith(name + " ("));
     }
-
-    public static GameObject Find(string name)
-    {
-        return Engine.Find(name);
-    }
 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Play;
+using static UnityEngine.Engine;
 
 public class SdkTests
 {
