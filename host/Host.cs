@@ -37,6 +37,15 @@ public static class Host
         return Engine.Find(name) ?? throw new ArgumentException("no object named " + name);
     }
 
+    // As in Unity, the front-most collider takes the tap: an active object with an enabled
+    // BoxCollider in front of the named one (the Fade, during a fade) gets it instead.
+    static GameObject Tapped(string name)
+    {
+        GameObject named = Find(name);
+        BoxCollider front = Engine.Behaviours<BoxCollider>(true).Where(b => b.enabled).OrderBy(b => b.transform.position.z).FirstOrDefault();
+        return front != null && front.transform.position.z < named.transform.position.z ? front.gameObject : named;
+    }
+
     static float Number(string text)
     {
         return float.Parse(text, CultureInfo.InvariantCulture);
@@ -58,14 +67,15 @@ public static class Host
                 }
                 break;
             case "tap":
-                Find(w[1]).SendMessage("OnMouseDown");
-                Find(w[1]).SendMessage("OnMouseUp");
+                GameObject tapped = Tapped(w[1]);
+                tapped.SendMessage("OnMouseDown");
+                tapped.SendMessage("OnMouseUp");
                 break;
             case "down":
-                Find(w[1]).SendMessage("OnMouseDown");
+                Tapped(w[1]).SendMessage("OnMouseDown");
                 break;
             case "up":
-                Find(w[1]).SendMessage("OnMouseUp");
+                Tapped(w[1]).SendMessage("OnMouseUp");
                 break;
             case "key":
                 Engine.Key(Enum.Parse<KeyCode>(w[1]));

@@ -46,6 +46,12 @@ public static class Scene
         return g;
     }
 
+    // Hangs the objects under the parent, for activity only.
+    static void Under(GameObject parent, params GameObject[] children)
+    {
+        foreach (GameObject child in children) child.transform.parent = parent.transform;
+    }
+
     static ParticleSystem Particles(GameObject g)
     {
         return g.AddComponent<ParticleSystem>();
@@ -195,8 +201,14 @@ public static class Scene
         pauseControl.Ball = ball;
         pauseControl.Button = new[] { beginButton, soundButton, feedback, share };
 
-        Make("NextRound", -1, -1, -4, "NextRound").AddComponent<NextRound>();
-        Make("MoreGame", 1, -1, -4, "MoreGame").AddComponent<MoreGame>();
+        GameObject nextRound = Make("NextRound", -1, -1, -4, "NextRound");
+        nextRound.AddComponent<NextRound>();
+        GameObject moreGame = Make("MoreGame", 1, -1, -4, "MoreGame");
+        moreGame.AddComponent<MoreGame>();
         Make("GameEventManager", 0, 0).AddComponent<GameEventManager>();
+
+        Under(score, scores.PlayerScore.gameObject, scores.ComputerScore.gameObject, pause, nextRound, moreGame);
+        Under(leftMan, leftHead, player.Shadow, player.Hand1, player.Hand2, leftRacket, prefs.LeftKnife, servePoint);
+        Under(rightMan, rightHead, computer.Shadow, computer.Hand1, computer.Hand2, rightRacket, prefs.RightKnife);
     }
 }

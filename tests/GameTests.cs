@@ -19,6 +19,9 @@ public class GameTests
         Assert.NotNull(Shown(printed, "Share"));
         Assert.NotNull(Shown(printed, "Feedback"));
         Assert.Contains("audio bgm", Shown(printed, "SoundButton"));
+        foreach (string hidden in new[] { "Pause", "PlayerScore", "ComputerScore", "NextRound", "MoreGame" }) Assert.Null(Shown(printed, hidden));
+        Run("tap Pause");
+        Assert.Equal(1, Time.timeScale);
         Assert.Contains("14632_GrowthValue\ti\t300", File.ReadAllLines(PlayerPrefs.file));
 
         Launch("wait 0.1", false, File.ReadAllLines(PlayerPrefs.file));
@@ -33,14 +36,17 @@ public class ChooseTests
     [Fact]
     public void G2_G17_BeginFadesToTheChooseScreenWithOpenSlotsAndATip()
     {
-        string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.1\nshow");
+        string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.1\nshow\ntap BeginButton");
         Assert.EndsWith("alpha 0.2 collider on", Shown(printed, "Fade"));
         printed = Run("wait 0.5\nshow");
         Assert.EndsWith("alpha 0 collider off", Shown(printed, "Fade"));
         Assert.Contains("sprite ChooseLevel", Shown(printed, "Title"));
+        Assert.Null(Shown(printed, "RightMan"));
         Assert.Equal(8, Regex.Matches(printed, "button ").Count);
         Assert.Equal(4, Regex.Matches(printed, "texture .* Head").Count);
         Assert.Contains("左右箭头控制移动", printed);
+        Run("tap BeginButton\nwait 0.1");
+        Assert.Equal(3, BeiginButton._instance.condition);
     }
 
     [Fact]
@@ -293,15 +299,19 @@ public class EndTests
     [Fact]
     public void G12_TheResultScreenSharesItsCountsAndQuits()
     {
+        RankTests.StartServer();
+        Launch(ToMatch + Points(7, false) + "wait 0.3");
+        File.Delete(PlayerPrefs.file);
+        Run("gui 620 300\nwait 0.02");
+        Assert.True(Engine.quit);
+        Assert.True(File.Exists(PlayerPrefs.file));
+        Assert.Equal("[2,5,0,0,0,0]", RankTests.Post("getRankAndMyIndex", SystemInfo.deviceUniqueIdentifier, null));
+
         string printed = Launch(ToMatch + Points(7, false) + "wait 0.3\nshow\ngui 490 370\nwait 0.02\ngui 620 370\nwait 0.02");
         Assert.Contains("累计游戏成长值：300", printed);
         Assert.Contains("解锁新头像还需成长值100", printed);
         Assert.Contains("Android: currentActivity.openShare(玩转羽毛球，轻松胜0局!", printed);
         Assert.Contains("Android: currentActivity.openShare(玩转羽毛球，什么仇什么怨！居然让我输了1局!", printed);
-        File.Delete(PlayerPrefs.file);
-        Run("gui 620 300\nwait 0.02");
-        Assert.True(Engine.quit);
-        Assert.True(File.Exists(PlayerPrefs.file));
     }
 }
 

@@ -36,31 +36,43 @@ public class RankTests
         return answer;
     }
 
-    [Fact]
-    public void S4_TheRankListGivesThePlaceAndTheFiveBestScores()
+    // Posts a form of this game to the rank server as a phone would; the answer's text.
+    internal static string Post(string call, string pid, string score)
+    {
+        Dictionary<string, string> fields = new Dictionary<string, string> { { "bundle", SSWRank.bundleIdentifer }, { "scoreType", "score1" }, { "pid", pid } };
+        if (score != null) fields["score"] = score;
+        using (HttpClient phone = new HttpClient())
+        {
+            HttpResponseMessage answer = phone.PostAsync(SSWRank.hostaddress + call, new FormUrlEncodedContent(fields)).Result;
+            return answer.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
+        }
+    }
+
+    // Starts a rank server stand-in of its own, points the game at it and, once it answers, has
+    // another phone report 5.
+    internal static void StartServer()
     {
         string url = "http://127.0.0.1:" + FreePort();
         Task.Run(() => Assembly.Load("RankServer").EntryPoint.Invoke(null, new object[] { new[] { "--urls", url } }));
         HttpClient.DefaultProxy = new WebProxy(url);
-        using (HttpClient other = new HttpClient())
+        for (int i = 0; i < 100; i++)
         {
-            FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string>
+            try
             {
-                { "bundle", SSWRank.bundleIdentifer }, { "scoreType", "score1" }, { "pid", "another phone" }, { "score", "5" }
-            });
-            for (int i = 0; i < 100; i++)
+                Post("reportScore", "another phone", "5");
+                return;
+            }
+            catch (AggregateException)
             {
-                try
-                {
-                    other.PostAsync(SSWRank.hostaddress + "reportScore", form).Result.EnsureSuccessStatusCode();
-                    break;
-                }
-                catch (AggregateException)
-                {
-                    Thread.Sleep(100);
-                }
+                Thread.Sleep(100);
             }
         }
+    }
+
+    [Fact]
+    public void S4_TheRankListGivesThePlaceAndTheFiveBestScores()
+    {
+        StartServer();
         Assert.Equal("2:5,3,0,0,0", Rank(out _));
     }
 

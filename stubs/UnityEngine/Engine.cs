@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static IEnumerable<T> Behaviours<T>(bool activeOnly) where T : class
         {
-            return objects.ToList().Where(g => g.active || !activeOnly).SelectMany(g => g.components.ToList()).OfType<T>();
+            return objects.ToList().Where(g => g.activeInHierarchy || !activeOnly).SelectMany(g => g.components.ToList()).OfType<T>();
         }
 
         // A new launch: nothing of the last run stays.
@@ -96,7 +96,7 @@ namespace UnityEngine
             foreach (Routine r in routines.ToList())
             {
                 if (r.owner.destroyed) routines.Remove(r);
-                else if (r.owner.gameObject.active && Ready(r) && !Step(r)) routines.Remove(r);
+                else if (r.owner.gameObject.activeInHierarchy && Ready(r) && !Step(r)) routines.Remove(r);
             }
             GUI.drawn.Clear();
             Broadcast("OnGUI", null);
@@ -109,7 +109,7 @@ namespace UnityEngine
         public static void Broadcast(string message, object value)
         {
             foreach (MonoBehaviour b in Behaviours<MonoBehaviour>(true))
-                if (b.gameObject.active) Call(b, message, value);
+                if (b.gameObject.activeInHierarchy) Call(b, message, value);
         }
 
         // A contact of a with b, as the physics engine would report it.
@@ -164,7 +164,7 @@ namespace UnityEngine
 
         internal static void StartCoroutine(MonoBehaviour b, IEnumerator steps)
         {
-            if (b.destroyed || !b.gameObject.active) return;
+            if (b.destroyed || !b.gameObject.activeInHierarchy) return;
             Routine r = new Routine { owner = b, steps = steps };
             if (Step(r)) routines.Add(r);
         }
@@ -241,8 +241,10 @@ namespace UnityEngine
             return "Assets";
         }
 
+        // The requests already made finish (answered or failed) before the app ends.
         public static void Quit()
         {
+            WWW.queue.Wait();
             Engine.Broadcast("OnApplicationQuit", null);
             PlayerPrefs.Save();
             Engine.quit = true;

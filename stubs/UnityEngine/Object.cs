@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine (UnityEngine.dll): the object model. Objects, components and assets,
-// plain, with only the members the scripts use. No hierarchy: a transform's local values are its
-// world values. Nothing is drawn; Engine runs the player loop.
+// plain, with only the members the scripts use. An object may hang under a parent, for activity
+// only: a transform's local values are its world values. Nothing is drawn; Engine runs the
+// player loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,6 +61,8 @@ namespace UnityEngine
 
         public bool activeSelf { get { return active; } }
         public void SetActive(bool value) { active = value; }
+        // Active when it and all its parents are, as Unity's activeInHierarchy.
+        internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public bool CompareTag(string t) { return tag == t; }
         public T GetComponent<T>() where T : class { return components.OfType<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() where T : class { return components.OfType<T>().ToArray(); }
@@ -79,7 +82,7 @@ namespace UnityEngine
         // inactive object gets no message.
         public void SendMessage(string methodName, object value = null)
         {
-            if (!active) return;
+            if (!activeInHierarchy) return;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, value);
         }
     }
@@ -98,6 +101,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position, localScale = new Vector3(1, 1, 1);
+        public Transform parent;
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localPosition { get { return position; } set { position = value; } }
         public Quaternion localRotation { get { return rotation; } set { rotation = value; } }

@@ -69,7 +69,7 @@ namespace UnityEngine
     // one at a time, in the order they are made, as over one connection.
     public class WWW
     {
-        static Task queue = Task.CompletedTask;
+        internal static Task queue = Task.CompletedTask;
         public string text { get; private set; }
         public string error { get; private set; }
         volatile bool done;
