@@ -165,16 +165,15 @@ public class EasySDK : MonoBehaviour
     /// <summary>
     /// 程序暂停调用
     /// </summary>
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
-        // Unity calls this on both pause and resume, and this method ignores the pause flag. It
-        // alternates instead: isPause starts true, so the first call pauses and the next resumes.
+        // Unity calls this on both pause and resume, with the pause flag.
+        isPause = pauseStatus;
         if (isPause) {
             UmengController.onPause();
         } else {
             UmengController.onResume(umengAppKey, UmengController.channel);
         }
-        isPause = !isPause;
     }
 
     /// <summary>

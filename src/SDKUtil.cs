@@ -32,10 +32,12 @@ public class SDKUtil
         if (shareimg != null)
         {
             string imgPath = Application.dataPath + "/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
-            // EncodeToPNG needs a readable texture, as the error below says. FileMode.Create
+            // EncodeToPNG needs a readable texture, as the error below says. It runs before the
+            // file is opened, so a failure leaves any earlier image whole. FileMode.Create
             // replaces any earlier image.
+            byte[] png = shareimg.EncodeToPNG();
             BinaryWriter writer = new BinaryWriter(new FileStream(imgPath, FileMode.Create));
-            writer.Write(shareimg.EncodeToPNG());
+            writer.Write(png);
             writer.Flush();
             writer.Close();
             Debug.Log("commit succuss");

@@ -42,7 +42,7 @@ public class SSWPrefs : MonoBehaviour{
 
     public static int GetInt(string key, int defaultValue){ 
         if( !checkInit() ){
-           return 0;
+           return defaultValue;
         }
         return PlayerPrefs.GetInt(sswAppid + "_" + key, defaultValue);        
     }
@@ -56,7 +56,7 @@ public class SSWPrefs : MonoBehaviour{
     
     public static float GetFloat(string key, float defaultValue){ 
         if( !checkInit() ){
-           return 0;
+           return defaultValue;
         }
         return PlayerPrefs.GetFloat(sswAppid + "_" + key, defaultValue);       
     }
@@ -70,7 +70,7 @@ public class SSWPrefs : MonoBehaviour{
     
     public static string GetString(string key, string defaultValue){  
         if( !checkInit() ){
-           return string.Empty;
+           return defaultValue;
         }
         return PlayerPrefs.GetString(sswAppid + "_" + key,defaultValue);
     }

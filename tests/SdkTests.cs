@@ -25,7 +25,7 @@ public class SdkTests
         };
         start.Environment["PLAYERPREFS"] = PlayerPrefs.file;
         Process host = Process.Start(start);
-        host.StandardInput.Write("wait 0.1\npause\nresume\nkey Escape\nwait 0.1\n");
+        host.StandardInput.Write("wait 0.1\npause\nresume\nkey Escape\nwait 0.1\nkey Escape\nwait 0.1\n");
         host.StandardInput.Close();
         string printed = host.StandardOutput.ReadToEnd();
         host.WaitForExit();
@@ -96,8 +96,8 @@ public class SdkTests
         string printed = Capture(() =>
         {
             SSWPrefs.SetInt("a", 1);
-            Assert.Equal(0, SSWPrefs.GetInt("a", 5));
-            Assert.Equal(string.Empty, SSWPrefs.GetString("s", "x"));
+            Assert.Equal(5, SSWPrefs.GetInt("a", 5));
+            Assert.Equal("x", SSWPrefs.GetString("s", "x"));
         });
         Assert.Equal(3, printed.Split('\n').Count(l => l.StartsWith("Error: 请先初始化随身玩id")));
         Assert.False(PlayerPrefs.HasKey("10000_a"));
