@@ -40,6 +40,7 @@ public class AutoControl : MonoBehaviour {
     private tk2dSpriteAnimator RightAnim;
 
     private bool Prepare;
+    private bool DownHitting;
     void Awake() {
         _instance = this;
 
@@ -76,6 +77,11 @@ public class AutoControl : MonoBehaviour {
         touchingWall = false;
         touchingNet = false;
 	}
+
+    void OnDestroy() {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
 
 
     void GameStart() {
@@ -159,10 +165,12 @@ public class AutoControl : MonoBehaviour {
     /// </summary>
     IEnumerator DownHitBeigin() {
 
+        DownHitting = true;
         Hit._instance.HitSound();
         yield return new WaitForSeconds(0);
         Hitting = true;
         UpDownJudge = false;
+        DownHitting = false;
     }
 
 	// Update is called once per frame
@@ -343,7 +351,7 @@ public class AutoControl : MonoBehaviour {
             {
                 // The falling smash covers a low shuttle at y between -2.7 and -1.8, from 1.8 left
                 // to 1.5 right of the player.
-                if (Badminton.transform.position.x > 0.5f && !Hitting)
+                if (Badminton.transform.position.x > 0.5f && !Hitting && !DownHitting)
                 {
 
                     if (transform.position.x - Badminton.transform.position.x > -1.5f)
@@ -354,8 +362,8 @@ public class AutoControl : MonoBehaviour {
                             {
                                 if (Badminton.transform.position.y > -2.7f)
                                 {
-                                    // The coroutine sets Hitting a frame later, so this check can
-                                    // pass again on the frames before that.
+                                    // The coroutine sets Hitting a frame later; DownHitting keeps
+                                    // this check from passing again before that.
                                     StartCoroutine("DownHitBeigin");
 
                                 }

@@ -204,6 +204,11 @@ public class BallMove : MonoBehaviour {
 		ParticleSys[0].enableEmission=false;
 		Count=false;
 	}
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
+	}
 	// Update is called once per frame
 	void Update () {
 		if(transform.position.x>-1.5)

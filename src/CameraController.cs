@@ -17,7 +17,7 @@ public class CameraController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		
+		quittime=-10;
 	}
 	
 	// Update is called once per frame

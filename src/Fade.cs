@@ -33,11 +33,11 @@ public class Fade : MonoBehaviour {
 		{
 			Color tempColor1 = aa.material.color;
 			if((Time.timeSinceLevelLoad-changetime)<0.2&&(Time.timeSinceLevelLoad-changetime)>0)
-			tempColor1.a=2*(Time.timeSinceLevelLoad-changetime);
+			tempColor1.a=5*(Time.timeSinceLevelLoad-changetime);
 			if((Time.timeSinceLevelLoad-changetime)<0.3&&(Time.timeSinceLevelLoad-changetime)>=0.2)
 			tempColor1.a=1;
 			if((Time.timeSinceLevelLoad-changetime)<0.5&&(Time.timeSinceLevelLoad-changetime)>=0.3)
-			tempColor1.a=2*(changetime+0.5f-Time.timeSinceLevelLoad);
+			tempColor1.a=5*(changetime+0.5f-Time.timeSinceLevelLoad);
 			if((Time.timeSinceLevelLoad-changetime)>=0.5f)
 			change=false;
 			

@@ -10,10 +10,7 @@ public class LeftArrow : MonoBehaviour {
 	}
 	void OnMouseUp()
 	{
-		if(!PauseControl._instance.pause)
-		{
-			RightPlayerControl._instance.GetArrowDown(0,false);
-		}
+		RightPlayerControl._instance.GetArrowDown(0,false);
 	}
 	// Use this for initialization
 	void Start () {

@@ -75,11 +75,11 @@ public class PauseControl : MonoBehaviour
 		Button[3].SetActive(true);
 		if(MusicControl._instance.getSound)
 		{
-			Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOn");	
+			Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOff");	
 		}
 		else
 		{
-			Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOff");
+			Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("SoundOn");
 		}
 	}
 	

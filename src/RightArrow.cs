@@ -14,10 +14,7 @@ public class RightArrow : MonoBehaviour
 	
 	void OnMouseUp()
 	{
-		if(!PauseControl._instance.pause)
-		{
-			RightPlayerControl._instance.GetArrowDown(2,false);
-		}
+		RightPlayerControl._instance.GetArrowDown(2,false);
 	}
 	
 	// Use this for initialization

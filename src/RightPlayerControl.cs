@@ -27,6 +27,8 @@ public class RightPlayerControl : MonoBehaviour
 	
 	private bool UpDownJudge;
 	
+	private bool DownHitting;
+	
 	public Vector3 StartRotation;
 	
 	public Vector3 EndRotation;
@@ -66,11 +68,18 @@ public class RightPlayerControl : MonoBehaviour
 		RightAnim = GetComponent<tk2dSpriteAnimator>();
 	}
 	
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= new GameEventManager.GameEvent(GameStart);
+
+		GameEventManager.GameOver -= new GameEventManager.GameEvent(GameOver);
+	}
+	
 	void GameStart()
 	{
 		IsJump = false;
 
-		for(int i = 0;i < 3 ;i++)
+		for(int i = 0;i < 4 ;i++)
 		{
 			ArrowWork[i] = false;
 		}
@@ -136,6 +145,8 @@ public class RightPlayerControl : MonoBehaviour
 		yield return new WaitForSeconds (1); 
 		
 		Hitting = false;
+		
+		DownHitting = false;
 	}
 
 	void GoForeward()
@@ -262,8 +273,10 @@ public class RightPlayerControl : MonoBehaviour
 							"oncomplete", "UpHitComplete","onCompleteTarget", gameObject,"easetype","linear"));
 			}
 
-			if(Hitting && !UpDownJudge)
+			if(Hitting && !UpDownJudge && !DownHitting)
 			{
+				DownHitting = true;
+				
 				iTween.RotateBy(Hand2, iTween.Hash("z",1f,"time",1.2f,
 							"oncomplete", "UpHitComplete2","onCompleteTarget", gameObject));
 				

@@ -40,6 +40,12 @@ public class ScoreManager : MonoBehaviour
 		}
 	}
 	
+	void OnDestroy()
+	{
+		GameEventManager.GameStart -= new GameEventManager.GameEvent(GameStart);
+		GameEventManager.GameOver -= new GameEventManager.GameEvent(GameOver);
+	}
+	
 	// Update is called once per frame
 	void Update ()
 	{
@@ -94,7 +100,8 @@ public class ScoreManager : MonoBehaviour
 		{
 			pref2._instance.Result(true);
 			
-			audio.Play();
+			if(MusicControl._instance.getSound)
+				audio.Play();
 			
 			Score.spriteId=Score.GetSpriteIdByName("youwin");
 			

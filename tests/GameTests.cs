@@ -37,7 +37,7 @@ public class ChooseTests
     public void G2_G17_BeginFadesToTheChooseScreenWithOpenSlotsAndATip()
     {
         string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.1\nshow\ntap BeginButton");
-        Assert.EndsWith("alpha 0.2 collider on", Shown(printed, "Fade"));
+        Assert.EndsWith("alpha 0.5 collider on", Shown(printed, "Fade"));
         printed = Run("wait 0.5\nshow");
         Assert.EndsWith("alpha 0 collider off", Shown(printed, "Fade"));
         Assert.Contains("sprite ChooseLevel", Shown(printed, "Title"));
@@ -118,6 +118,9 @@ public class MatchTests
         Run("wait 0.6\nmove Shuttle 0 -2\ntap Hit");
         Assert.True(RightPlayerControl._instance.getHitting);
         Assert.False(RightPlayerControl._instance.getUpDownJudge);
+        // A low swing ends once: a high swing after it is not cut short.
+        Run("wait 1.3\nmove Shuttle 0 0\ntap Hit\nwait 0.1");
+        Assert.True(RightPlayerControl._instance.getHitting);
     }
 }
 

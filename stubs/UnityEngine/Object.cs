@@ -24,8 +24,11 @@ namespace UnityEngine
             return Engine.Behaviours<Component>(true).FirstOrDefault(type.IsInstanceOfType);
         }
 
+        // Behaviours that have woken get OnDestroy first, as in Unity.
         public static void Destroy(Object obj)
         {
+            foreach (MonoBehaviour b in ((obj as GameObject)?.components ?? new List<Component> { obj as Component }).OfType<MonoBehaviour>().Where(b => b.awoken).ToList())
+                Engine.Call(b, "OnDestroy", null);
             if (obj is Component c)
             {
                 c.gameObject.components.Remove(c);
