@@ -32,7 +32,7 @@ public class ConfigTests
     }
 
     [Fact]
-    public void S3_ConfigRewritesTheManifestTheShareImageAndTheHeader()
+    public void ConfigRewritesTheManifestTheShareImageAndTheHeader()
     {
         Launch("wait 0.1");
         EasySDK sdk = EasySDK.Instance;

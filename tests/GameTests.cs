@@ -10,7 +10,7 @@ using static UnityEngine.Engine;
 public class GameTests
 {
     [Fact]
-    public void G1_StartShowsTitleAndAddsTheLaunchGrowthValue()
+    public void StartShowsTitleAndAddsTheLaunchGrowthValue()
     {
         string printed = Launch("wait 2\nshow");
         Assert.Contains("sprite Title", Shown(printed, "Title"));
@@ -34,7 +34,7 @@ public class GameTests
 public class ChooseTests
 {
     [Fact]
-    public void G2_G17_BeginFadesToTheChooseScreenWithOpenSlotsAndATip()
+    public void BeginFadesToTheChooseScreenWithOpenSlotsAndATip()
     {
         string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.1\nshow\ntap BeginButton");
         Assert.EndsWith("alpha 0.5 collider on", Shown(printed, "Fade"));
@@ -50,7 +50,7 @@ public class ChooseTests
     }
 
     [Fact]
-    public void G3_AnOpenSlotPutsItsHeadOnThePlayerALockedOneDoesNothing()
+    public void AnOpenSlotPutsItsHeadOnThePlayerALockedOneDoesNothing()
     {
         string printed = Launch("wait 1.2\ntap BeginButton\nwait 0.6\ngui 340 150\nwait 0.1\ngui 660 250\nwait 0.1\nshow");
         Assert.Contains("sprite Head2", Shown(printed, "LeftHead"));
@@ -60,7 +60,7 @@ public class ChooseTests
     }
 
     [Fact]
-    public void G4_TheOpponentScreenOpensUnlockedSlotsAndSetsTheDifficulty()
+    public void TheOpponentScreenOpensUnlockedSlotsAndSetsTheDifficulty()
     {
         string commands = "wait 1.2\ntap BeginButton\nwait 0.6\ntap BeginButton\nwait 0.3\ngui 500 150\nwait 0.1\ngui 340 150\nwait 0.1\nshow";
         string printed = Launch(commands, false, "14632_UnlockNum\ti\t2");
@@ -73,7 +73,7 @@ public class ChooseTests
 public class MatchTests
 {
     [Fact]
-    public void G5_BeginAgainStartsTheMatch()
+    public void BeginAgainStartsTheMatch()
     {
         string printed = Launch(ToMatch + "show", false, "14632_UnlockNum\ti\t3");
         Assert.Contains("sprite Num0", Shown(printed, "PlayerScore"));
@@ -86,7 +86,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void G6_ArrowsMoveThePlayerUntilAWallOrTheNetAndUpJumps()
+    public void ArrowsMoveThePlayerUntilAWallOrTheNetAndUpJumps()
     {
         Launch(ToMatch + "tap Hit\nwait 0.2\ndown RightArrow\nwait 0.5");
         Transform man = Find("LeftMan").transform;
@@ -106,7 +106,7 @@ public class MatchTests
     }
 
     [Fact]
-    public void G7_HitServesThenSwingsHighOrLowByTheShuttlesHeight()
+    public void HitServesThenSwingsHighOrLowByTheShuttlesHeight()
     {
         string printed = Launch(ToMatch + "tap Hit\nwait 0.5\nshow");
         Assert.Contains("audio hit", Shown(printed, "Hit"));
@@ -132,7 +132,7 @@ public class ShuttleTests
     }
 
     [Fact]
-    public void G8_TheShuttleBouncesOffWallsNetAndTopAndTheRacketsReturnIt()
+    public void TheShuttleBouncesOffWallsNetAndTopAndTheRacketsReturnIt()
     {
         Launch(ToMatch + "tap Hit\nwait 0.5");
         Vector2 before = Velocity();
@@ -151,7 +151,7 @@ public class ShuttleTests
     }
 
     [Fact]
-    public void G8_G10_ALandingScoresOnceForTheSideItDidNotLandOn()
+    public void ALandingScoresOnceForTheSideItDidNotLandOn()
     {
         string printed = Launch(ToMatch + "tap Hit\nwait 2.5\ntouch Shuttle Floor\ntouch Shuttle Floor\nwait 0.1\nshow");
         Assert.Contains("sprite Num1", Shown(printed, "PlayerScore"));
@@ -196,7 +196,7 @@ public class ComputerTests
     }
 
     [Fact]
-    public void G9_TheComputerWalksHomeFollowsTheShuttleAndSwings()
+    public void TheComputerWalksHomeFollowsTheShuttleAndSwings()
     {
         Launch(ToMatch);
         Assert.InRange(Find("RightMan").transform.position.x, 2.25f, 2.35f);
@@ -252,7 +252,7 @@ public class EndTests
     }
 
     [Fact]
-    public void G10_SevenPointsForThePlayerWinAndUnlockTheNextOpponent()
+    public void SevenPointsForThePlayerWinAndUnlockTheNextOpponent()
     {
         string printed = Launch(ToMatch + Points(6, true) + "show");
         Assert.Contains("sprite Num6", Shown(printed, "PlayerScore"));
@@ -266,7 +266,7 @@ public class EndTests
     }
 
     [Fact]
-    public void G10_SevenPointsForTheComputerShowTheResultScreen()
+    public void SevenPointsForTheComputerShowTheResultScreen()
     {
         string printed = Launch(ToMatch + Points(7, false) + "wait 0.3\nshow");
         Assert.Contains("sprite GameOver", Shown(printed, "Title"));
@@ -284,7 +284,7 @@ public class EndTests
     }
 
     [Fact]
-    public void G11_AfterAWinNextRoundPlaysTheNextOpponentAndMoreGameGoesToChoose()
+    public void AfterAWinNextRoundPlaysTheNextOpponentAndMoreGameGoesToChoose()
     {
         string printed = Launch(ToMatch + "tap NextRound\ntap MoreGame\nwait 0.5\n" + Points(1, true) + "show");
         Assert.Contains("sprite Num1", Shown(printed, "PlayerScore"));
@@ -300,7 +300,7 @@ public class EndTests
     }
 
     [Fact]
-    public void G12_TheResultScreenSharesItsCountsAndQuits()
+    public void TheResultScreenSharesItsCountsAndQuits()
     {
         RankTests.StartServer();
         Launch(ToMatch + Points(7, false) + "wait 0.3");
@@ -321,7 +321,7 @@ public class EndTests
 public class ControlTests
 {
     [Fact]
-    public void G13_PauseStopsTimeAndShowsTheOverlayWhoseButtonsResumeLeaveOrQuit()
+    public void PauseStopsTimeAndShowsTheOverlayWhoseButtonsResumeLeaveOrQuit()
     {
         string printed = Launch(ToMatch + "tap Hit\nwait 0.3\ntap Pause\nshow");
         Assert.Equal("timeScale 0", printed.Split('\n').First(l => l.StartsWith("timeScale")));
@@ -343,7 +343,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void G14_TheSoundButtonsSwitchMusicAndEffectsAndSwapBothSprites()
+    public void TheSoundButtonsSwitchMusicAndEffectsAndSwapBothSprites()
     {
         string printed = Launch("wait 1.2\ntap SoundButton\ntap Share\nshow");
         Assert.EndsWith("sprite SoundOn", Shown(printed, "SoundButton"));
@@ -358,7 +358,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void G15_ShareAndFeedbackReachThePhone()
+    public void ShareAndFeedbackReachThePhone()
     {
         string printed = Launch("wait 1.2\ntap Share\ntap Feedback");
         Assert.Contains("Android: currentActivity.openShare(史上最无节操的羽毛球，你值得拥有！快来，让我教你做人！, )", printed);
@@ -366,7 +366,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void G16_EscapeTwiceWithinOneAndAHalfSecondsQuits()
+    public void EscapeTwiceWithinOneAndAHalfSecondsQuits()
     {
         Launch("wait 2\nkey Escape\nwait 1.6\nkey Escape\nwait 0.1");
         Assert.False(Engine.quit);
@@ -375,7 +375,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void G18_TheRacketKeepsItsPoseInTheHand()
+    public void TheRacketKeepsItsPoseInTheHand()
     {
         Launch("wait 0.1\nmove LeftRacket 0 0\nwait 0.02");
         Assert.Equal(new Vector3(-2.3f, -1.8f, -1.6f), Find("LeftRacket").transform.localPosition);

@@ -70,7 +70,7 @@ public class RankTests
     }
 
     [Fact]
-    public void S4_TheRankListGivesThePlaceAndTheFiveBestScores()
+    public void TheRankListGivesThePlaceAndTheFiveBestScores()
     {
         StartServer();
         Assert.Equal("2:5,3,0,0,0", Rank(out _));

@@ -16,7 +16,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S1_StartUpPauseResumeAndQuitReachThePhoneInOrder()
+    public void StartUpPauseResumeAndQuitReachThePhoneInOrder()
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
         {
@@ -59,7 +59,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S2_TheDemoScenesButtonsShareAndOpenFeedbackAndBackExits()
+    public void TheDemoScenesButtonsShareAndOpenFeedbackAndBackExits()
     {
         string printed = Launch("wait 0.1\nshow\ngui 210 10\nwait 0.02\ngui 210 100\nwait 0.02\nkey Escape\nwait 0.05", true);
         Assert.Contains("button (200, 0, 150, 80) Share", printed);
@@ -69,7 +69,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S5_PlatformCallsReachTheActivityWithTheirArguments()
+    public void PlatformCallsReachTheActivityWithTheirArguments()
     {
         string printed = Capture(() =>
         {
@@ -90,7 +90,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S6_SSWPrefsKeepValuesUnderTheAppIdOnlyAfterInit()
+    public void SSWPrefsKeepValuesUnderTheAppIdOnlyAfterInit()
     {
         Launch("");
         string printed = Capture(() =>
@@ -122,7 +122,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S7_AnalyticsCallsReachTheAgentOrTheActivity()
+    public void AnalyticsCallsReachTheAgentOrTheActivity()
     {
         string printed = Capture(() =>
         {
@@ -143,7 +143,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S8_SocialCallsReachTheActivity()
+    public void SocialCallsReachTheActivity()
     {
         string printed = Capture(() =>
         {
@@ -159,7 +159,7 @@ public class SdkTests
     }
 
     [Fact]
-    public void S9_GameEventsReachEverySubscriberAndNoneIsFine()
+    public void GameEventsReachEverySubscriberAndNoneIsFine()
     {
         foreach (string name in new[] { "GameStart", "GameOver" })
             typeof(GameEventManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
