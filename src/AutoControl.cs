@@ -44,10 +44,6 @@ public class AutoControl : MonoBehaviour {
     void Awake() {
         _instance = this;
 
-        _instance = this;
-
-        _instance = this;
-
         /*适配屏幕*/
         m_fScreenWidth = 960f;
         m_fScreenHeight = 640f;

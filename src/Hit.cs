@@ -28,7 +28,6 @@ public class Hit : MonoBehaviour {
 				else
 				{	
 					RightPlayerControl._instance.getUpDownJudge=false;//down hit
-					RightPlayerControl._instance.getHitting=true;
 				}
 			}
 			else

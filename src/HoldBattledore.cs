@@ -6,10 +6,6 @@ public class HoldBattledore : MonoBehaviour {
 	Vector3 LocalPosition;
 	Quaternion LocalRotation;
 	
-	public HoldBattledore()
-	{
-		
-	}
 	void Start () {
 		LocalPosition = Battledore.transform.localPosition;
 		LocalRotation = Battledore.transform.localRotation;

@@ -21,13 +21,11 @@ public class PauseControl : MonoBehaviour
 	void Awake()
 	{
 		_instance = this;
-		
-		_instance = this;
 
         m_fScreenWidth = 960;
         m_fScreenHeight = 640;
-        m_fScaleWidth = (float)Screen.width / m_fScreenWidth;
-        m_fScaleHeight = (float)Screen.height / m_fScreenHeight;
+        m_fScaleWidth = Screen.width / m_fScreenWidth;
+        m_fScaleHeight = Screen.height / m_fScreenHeight;
         pingmuindex = m_fScaleWidth / m_fScaleHeight;
 
 	}
@@ -59,7 +57,7 @@ public class PauseControl : MonoBehaviour
 			Button[1].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("Begin0");
 			Button[2].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("Exit");
 			Button[3].SetActive(false);
-			Button[0].transform.position = new Vector3((float)(-1.0f*pingmuindex),0.1f,-3);
+			Button[0].transform.position = new Vector3(-1.0f*pingmuindex,0.1f,-3);
 			Debug.Log("Pause");
 		}
 	}
@@ -69,7 +67,7 @@ public class PauseControl : MonoBehaviour
 		Ball.SetActive(false);
 		Time.timeScale = 1;
 		Pause = false;
-		Button[0].transform.position = new Vector3((float)(-1.32f*pingmuindex),10f,-3);
+		Button[0].transform.position = new Vector3(-1.32f*pingmuindex,10f,-3);
 		Button[0].GetComponent<tk2dSprite>().spriteId = Button[0].GetComponent<tk2dSprite>().GetSpriteIdByName("Begin");
 		Button[2].GetComponent<tk2dSprite>().spriteId = Button[1].GetComponent<tk2dSprite>().GetSpriteIdByName("feedback");
 		Button[3].SetActive(true);
