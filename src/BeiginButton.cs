@@ -37,8 +37,8 @@ public class BeiginButton : MonoBehaviour {
 		
 		m_fScreenWidth = 960;
 		m_fScreenHeight = 640;
-		m_fScaleWidth = (float)Screen.width / m_fScreenWidth;
-		m_fScaleHeight = (float)Screen.height / m_fScreenHeight;
+		m_fScaleWidth = Screen.width / m_fScreenWidth;
+		m_fScaleHeight = Screen.height / m_fScreenHeight;
 		pingmuindex=m_fScaleWidth/m_fScaleHeight;
 		BeginBG.transform.localScale=new Vector3(BeginBG.transform.localScale.x*pingmuindex,BeginBG.transform.localScale.y,BeginBG.transform.localScale.z);
 		

@@ -59,9 +59,9 @@ public class RightPlayerControl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		GameEventManager.GameStart += new GameEventManager.GameEvent(GameStart);
+		GameEventManager.GameStart += GameStart;
 
-		GameEventManager.GameOver += new GameEventManager.GameEvent(GameOver);
+		GameEventManager.GameOver += GameOver;
 
 		PosY = -2.33f;
 
@@ -70,9 +70,9 @@ public class RightPlayerControl : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		GameEventManager.GameStart -= new GameEventManager.GameEvent(GameStart);
+		GameEventManager.GameStart -= GameStart;
 
-		GameEventManager.GameOver -= new GameEventManager.GameEvent(GameOver);
+		GameEventManager.GameOver -= GameOver;
 	}
 	
 	void GameStart()

@@ -29,8 +29,8 @@ public class ScoreManager : MonoBehaviour
 	{
 		Score.spriteId = Score.GetSpriteIdByName("Num-");
 		
-		GameEventManager.GameStart += new GameEventManager.GameEvent(GameStart);//注册事件
-		GameEventManager.GameOver += new GameEventManager.GameEvent(GameOver);
+		GameEventManager.GameStart += GameStart;//注册事件
+		GameEventManager.GameOver += GameOver;
 		
 		ScoreClear();
 		
@@ -42,8 +42,8 @@ public class ScoreManager : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		GameEventManager.GameStart -= new GameEventManager.GameEvent(GameStart);
-		GameEventManager.GameOver -= new GameEventManager.GameEvent(GameOver);
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
 	}
 	
 	// Update is called once per frame

@@ -12,9 +12,7 @@ public class SocialSdkController {
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // Seven arguments in this fixed order, with the flags boxed as booleans. The Java
         // initShare signature must match exactly.
-        object[] o = new object[]{umengAppKey,title,content,url,useQQ,useWeixin,useWeibo
-        };
-        jo.Call("initShare",o );
+        jo.Call("initShare", umengAppKey, title, content, url, useQQ, useWeixin, useWeibo);
     }
 
     public static void OpenShare(string shareContent, string shareTitle) {
