@@ -65,23 +65,23 @@ public class BallMove : MonoBehaviour {
 		//碰到墙壁反弹
 		if ((coll.gameObject.CompareTag("Wall"))) 
 		{
-			Vector2 vecit = rigidbody2D.velocity;	
-			vecit.x = vecit.x * -0.1f;
-			rigidbody2D.velocity = vecit;
+			Vector2 velocity = rigidbody2D.velocity;	
+			velocity.x = velocity.x * -0.1f;
+			rigidbody2D.velocity = velocity;
 		}
 		else if ((coll.gameObject.CompareTag("Net"))) 
 		{
 			iTween.ShakePosition(Net,new Vector3(0,0.05f,0),0.5f);
-			Vector2 vecit = rigidbody2D.velocity;	
-			vecit.x = vecit.x * -0.1f;
-			rigidbody2D.velocity = vecit;
+			Vector2 velocity = rigidbody2D.velocity;	
+			velocity.x = velocity.x * -0.1f;
+			rigidbody2D.velocity = velocity;
 		}
 		//碰到上壁-弹回
 		if ((coll.gameObject.CompareTag("UpWall"))) 
 		{
-			Vector2 vecit = rigidbody2D.velocity;	
-			vecit.y = vecit.y * -1f;
-			rigidbody2D.velocity = vecit;
+			Vector2 velocity = rigidbody2D.velocity;	
+			velocity.y = velocity.y * -1f;
+			rigidbody2D.velocity = velocity;
 		}
 		//主角位置
 		if ((coll.gameObject.CompareTag("Battledore"))&&(!IsServe)&&(!RightPlayerControl._instance.getServe)&&(RightPlayerControl._instance.getHitting))
@@ -90,28 +90,28 @@ public class BallMove : MonoBehaviour {
 			if(transform.position.y>=-1.6)
 			{
 				Debug.Log("UpHit");
-				Vector2 vecit=rigidbody2D.velocity;
-				if(vecit.x<0)
+				Vector2 velocity=rigidbody2D.velocity;
+				if(velocity.x<0)
 				{
-					vecit.x=vecit.x*-1;
+					velocity.x=velocity.x*-1;
 					}
-				if(vecit.y<0)
+				if(velocity.y<0)
 				{
-					vecit.y=vecit.y*-1;
+					velocity.y=velocity.y*-1;
 				}
-				rigidbody2D.velocity=vecit;
-				if(vecit.x<300)
+				rigidbody2D.velocity=velocity;
+				if(velocity.x<300)
 				rigidbody2D.AddForce(new Vector2(Random.Range(HitVelocity[0].x,HitVelocity[2].x),Random.Range(HitVelocity[0].y,HitVelocity[2].y)));
 			}
 			else
 			{Debug.Log("DownHit");
-				Vector2 vecit=rigidbody2D.velocity;
-				if(vecit.x<0)
+				Vector2 velocity=rigidbody2D.velocity;
+				if(velocity.x<0)
 				{
-					vecit.x=vecit.x*-0.5f;
+					velocity.x=velocity.x*-0.5f;
 					}
-				rigidbody2D.velocity=vecit;
-				if(vecit.y<0)
+				rigidbody2D.velocity=velocity;
+				if(velocity.y<0)
 				{
 				rigidbody2D.AddForce(new Vector2(HitVelocity[1].x,HitVelocity[1].y));
 				}
@@ -121,18 +121,18 @@ public class BallMove : MonoBehaviour {
 		{
 			if(transform.position.y>=-1.6)
 			{
-				Vector2 vecit=rigidbody2D.velocity;
-				if(vecit.x>0)
+				Vector2 velocity=rigidbody2D.velocity;
+				if(velocity.x>0)
 				{
-					vecit.x=vecit.x*-1;
+					velocity.x=velocity.x*-1;
 					}
-				if(vecit.y<0)
+				if(velocity.y<0)
 				{
-					vecit.y=vecit.y*-1;
+					velocity.y=velocity.y*-1;
 				}
-				rigidbody2D.velocity=vecit;
+				rigidbody2D.velocity=velocity;
 				
-				if(vecit.x>-300)
+				if(velocity.x>-300)
 				{
 					if(pref2._instance.chosennum>5)
 					rigidbody2D.AddForce(new Vector2(Random.Range(-HitVelocity[2].x,-HitVelocity[0].x),Random.Range(HitVelocity[0].y,HitVelocity[2].y)));
@@ -144,13 +144,13 @@ public class BallMove : MonoBehaviour {
 			if(transform.position.y<-1.6)
 			{
 				
-				Vector2 vecit=rigidbody2D.velocity;
+				Vector2 velocity=rigidbody2D.velocity;
 				
-				if(vecit.x>0)
+				if(velocity.x>0)
 				{
-					vecit.x=vecit.x*-1;
+					velocity.x=velocity.x*-1;
 				}
-				rigidbody2D.velocity=vecit;
+				rigidbody2D.velocity=velocity;
 				rigidbody2D.AddForce(new Vector2(-HitVelocity[1].x,HitVelocity[1].y));
 			}
 			
@@ -163,9 +163,9 @@ public class BallMove : MonoBehaviour {
 		{
 			if(rigidbody2D.velocity.y<-6)
 			{
-				Vector2 vecit=rigidbody2D.velocity;
-				vecit.y=vecit.y*-0.3f;
-				rigidbody2D.velocity=vecit;
+				Vector2 velocity=rigidbody2D.velocity;
+				velocity.y=velocity.y*-0.3f;
+				rigidbody2D.velocity=velocity;
 			}
 			else{
 			if(!HitFloor)
@@ -220,25 +220,25 @@ public class BallMove : MonoBehaviour {
 		transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (0, 0, angle), turnSpeed * Time.deltaTime);
 		if(HitFloor)
 		{
-			Vector3 vecit=transform.position;
-			vecit.y=FloorHeight.transform.position.y+0.2f;
-			transform.position=vecit;
+			Vector3 position=transform.position;
+			position.y=FloorHeight.transform.position.y+0.2f;
+			transform.position=position;
 			
 			if(rigidbody2D.velocity.x>0.05f)
 			{
 				
-				Vector2 vecita=rigidbody2D.velocity;
-				vecita.x=vecita.x-0.05f;
+				Vector2 velocity=rigidbody2D.velocity;
+				velocity.x=velocity.x-0.05f;
 				
-				rigidbody2D.velocity=vecita;
+				rigidbody2D.velocity=velocity;
 			}
 			if(rigidbody2D.velocity.x<-0.05f)
 			{
 				
-				Vector2 vecita=rigidbody2D.velocity;
-				vecita.x=vecita.x+0.05f;
+				Vector2 velocity=rigidbody2D.velocity;
+				velocity.x=velocity.x+0.05f;
 				
-				rigidbody2D.velocity=vecita;
+				rigidbody2D.velocity=velocity;
 			}
 		}
 		if(BeiginButton._instance.condition!=4)

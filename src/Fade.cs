@@ -5,7 +5,7 @@ public class Fade : MonoBehaviour {
 	bool change;
 	float changetime;
 	
-	private Renderer aa;
+	private Renderer rend;
 	BoxCollider Coli;
 	// Use this for initialization
 	void Awake()
@@ -14,7 +14,7 @@ public class Fade : MonoBehaviour {
 	}
 	void Start () 
 	{
-		aa = GetComponent<Renderer>();
+		rend = GetComponent<Renderer>();
 		changetime=-10;
 		change=false;
 		Coli=GetComponent<BoxCollider>();
@@ -31,7 +31,7 @@ public class Fade : MonoBehaviour {
 	{
 		if(change==true)
 		{
-			Color tempColor1 = aa.material.color;
+			Color tempColor1 = rend.material.color;
 			if((Time.timeSinceLevelLoad-changetime)<0.2&&(Time.timeSinceLevelLoad-changetime)>0)
 			tempColor1.a=5*(Time.timeSinceLevelLoad-changetime);
 			if((Time.timeSinceLevelLoad-changetime)<0.3&&(Time.timeSinceLevelLoad-changetime)>=0.2)
@@ -41,13 +41,13 @@ public class Fade : MonoBehaviour {
 			if((Time.timeSinceLevelLoad-changetime)>=0.5f)
 			change=false;
 			
-			aa.material.color=tempColor1;
+			rend.material.color=tempColor1;
 		}
 		if(change==false)
 		{
-			Color tempColor2 = aa.material.color;
+			Color tempColor2 = rend.material.color;
 			tempColor2.a=0;
-			aa.material.color=tempColor2;
+			rend.material.color=tempColor2;
 			if(Coli.enabled==true)
 			Coli.enabled=false;
 		}
